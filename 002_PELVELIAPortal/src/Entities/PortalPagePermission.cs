@@ -1,0 +1,7 @@
+namespace PELVELIA.Portal.Entities
+{
+    public class PortalPagePermission : Permission
+    {
+        public PortalPage PortalPage { get; set; }
+    }
+}

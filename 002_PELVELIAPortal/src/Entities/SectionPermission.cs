@@ -1,0 +1,7 @@
+namespace PELVELIA.Portal.Entities
+{
+    public class SectionPermission : Permission
+    {
+        public Section Section { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace PELVELIA.Portal.Services
+{
+    public enum MoveAction
+    {
+        MoveUp,
+        MoveDown,
+        MoveRight
+    }
+}
