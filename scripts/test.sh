@@ -1,7 +1,10 @@
 #!/usr/bin/env bash
-# Installs what is missing, builds, loads the database anew and runs the tests.
+# Installs what is missing, loads the database anew, builds and starts the site, and runs the
+# tests against it.
 set -euo pipefail
 root=$(cd "$(dirname "$0")/.." && pwd)
 "$root/scripts/install.sh"
 "$root/scripts/db.sh" --reset
-dotnet test "$root/PELVELIA.slnx"
+"$root/scripts/start.sh" --background
+trap '"$root/scripts/stop.sh"' EXIT
+dotnet test "$root/PELVELIA.slnx" --no-build

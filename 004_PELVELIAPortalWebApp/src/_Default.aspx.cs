@@ -13,7 +13,7 @@ namespace PELVELIA.Portal.Web.App
 			// Important: If a default route is used, the following line is the only way
 			// to make "default" URLs like http://MySite.com
 			HttpContext.Current.RewritePath(Request.ApplicationPath);
-			var handler = new MvcHttpHandler();
+			IHttpHandler handler = new MvcHttpHandler();
 			handler.ProcessRequest(System.Web.HttpContext.Current);
 		}
 

@@ -63,7 +63,7 @@ namespace PELVELIA.Portal.Web.Controllers
                 IPortalSiteService portalsiteService = FacadeFactory.CreateFacade<IPortalSiteService>();
 
                 PortalUser user = Service.GetById(id, false, true);
-                user.Username = username;
+                user.UserName = username;
                 user.Password = password;
                 user.Firstname = firstname;
                 user.Lastname = lastname;

@@ -73,7 +73,7 @@ namespace PELVELIA.Portal.Web.Controllers
             string controllerPath = VirtualPathUtility.ToAbsolute(path);
             controllerPath = Server.MapPath(controllerPath);
 
-            string cssPath = System.IO.Path.Combine(controllerPath, "CSS\\");
+            string cssPath = System.IO.Path.Combine(controllerPath, "CSS/");
 
             DirectoryInfo dir;
 

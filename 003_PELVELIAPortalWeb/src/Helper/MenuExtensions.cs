@@ -137,8 +137,8 @@ namespace PELVELIA.Portal.Web.Helper
             object htmlAttributes = new { @class = "breadcrump" };
             // In the page designer, links go to the Design action by page id. Elsewhere they use
             // the friendly URL and culture.
-            string breadcrumpText = viewData is DesignPageViewData ? htmlHelper.ActionLink(viewData.CurrentPage.Name, "Design", new { id = viewData.CurrentPage.Id }, htmlAttributes)
-                                    : htmlHelper.ActionLink(viewData.CurrentPage.Name, "ShowFriendlyUrl", new { cultureCode = viewData.Language, url = viewData.CurrentPage.FriendlyURL }, htmlAttributes);
+            string breadcrumpText = viewData is DesignPageViewData ? htmlHelper.ActionLink(viewData.CurrentPage.Name, "Design", new { id = viewData.CurrentPage.Id }, htmlAttributes).ToString()
+                                    : htmlHelper.ActionLink(viewData.CurrentPage.Name, "ShowFriendlyUrl", new { language = viewData.Language, friendlyurl = viewData.CurrentPage.FriendlyURL }, htmlAttributes).ToString();
 
             // Each ancestor is put in front of the text, so the trail reads from the root down,
             // e.g. "Home » Products » Widgets". Ancestors hidden from navigation get no link, but
@@ -147,8 +147,8 @@ namespace PELVELIA.Portal.Web.Helper
             {
                 if (parentPage.ShowInNavigation)
                 {
-                    string link = viewData is DesignPageViewData ? htmlHelper.ActionLink(parentPage.Name, "Design", new { id = parentPage.Id }, htmlAttributes)
-                        : htmlHelper.ActionLink(parentPage.Name, "ShowFriendlyUrl", new { cultureCode = parentPage.Language, url = parentPage.FriendlyURL }, htmlAttributes);
+                    string link = viewData is DesignPageViewData ? htmlHelper.ActionLink(parentPage.Name, "Design", new { id = parentPage.Id }, htmlAttributes).ToString()
+                        : htmlHelper.ActionLink(parentPage.Name, "ShowFriendlyUrl", new { language = parentPage.Language, friendlyurl = parentPage.FriendlyURL }, htmlAttributes).ToString();
                     breadcrumpText = link + " » " + breadcrumpText;
                 }
             }
@@ -166,7 +166,7 @@ namespace PELVELIA.Portal.Web.Helper
             TemplatedViewData viewData = (TemplatedViewData)htmlHelper.ViewData.Model;
             //Add links for adminstrators and editors.
             string result = string.Empty;
-            if (user != null && user.IsInRole(Roles.Adminstrators, Roles.Editors))
+            if (user != null && user.IsInRole(Roles.Administrator, Roles.Editors))
             {
                 result = string.Format("<li>{0}</li>", htmlHelper.ActionLink("Admin", "Index", "PortalPages"));
                 if (!(viewData is DesignPageViewData))
@@ -191,7 +191,7 @@ namespace PELVELIA.Portal.Web.Helper
 
                 result += "<li>";
                 result += viewData is DesignPageViewData ? htmlHelper.ActionLink(page.Name, "Design", new { id = page.Id }) :
-                    htmlHelper.ActionLink(page.Name, "ShowFriendlyUrl", new { cultureCode = viewData.Language, url = page.FriendlyURL });
+                    htmlHelper.ActionLink(page.Name, "ShowFriendlyUrl", new { language = viewData.Language, friendlyurl = page.FriendlyURL });
 
                 if (renderChildren)
                 {

@@ -2,8 +2,6 @@ using System.Web;
 
 namespace PELVELIA.Portal.Web.Models
 {
-    using PELVELIA.Portal.Core.Entities;
-
     /// <summary>
     /// Holds one named module setting; both properties start null and accept any string.
     /// </summary>

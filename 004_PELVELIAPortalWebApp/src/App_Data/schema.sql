@@ -217,3 +217,6 @@ INSERT INTO SectionModulePropertyValue (SectionId, ModulePropertyId, Value) VALU
   (1, 1, 'ValidFrom'), (1, 2, 'Descending'), (1, 3, '10');
 
 INSERT INTO ArticleCategory (Name, Description, Syndicate) VALUES ('General', 'General news', true);
+
+INSERT INTO Article (SectionId, Title, Summary, Content, ValidFrom, Syndicate, ArticleCategoryId, CreatedOn, ModifiedOn, CreatedByUserId, ModifiedByUserId)
+  VALUES (1, 'Welcome', 'The portal is up.', '<p>Welcome to PELVELIA.</p>', '2026-01-01', true, 1, '2026-01-01', '2026-01-01', 1, 1);

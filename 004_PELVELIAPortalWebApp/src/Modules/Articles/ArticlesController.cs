@@ -1,19 +1,21 @@
+using System;
 using System.Collections.Generic;
 using System.Web;
 using System.Web.Mvc;
 
+using NHibernate;
 using PELVELIA.Core;
+using PELVELIA.Core.Data;
 using PELVELIA.Data;
+using PELVELIA.Data.NHibernate;
 using PELVELIA.Portal.Entities;
-using PELVELIA.Portal.EventLog;
-using PELVELIA.Portal.Web.Controllers.Filters;
 using PELVELIA.Portal.Web.App.Modules.Articles.Entities;
 using PELVELIA.Portal.Web.App.Modules.Articles.Services;
-using PELVELIA.Portal.Web.Modules;
-using PELVELIA.Portal.Web.Services;
-using PELVELIA.Portal.Web.UI;
+using PELVELIA.Portal.Utils;
 using PELVELIA.Portal.Web.Controllers;
+using PELVELIA.Portal.Web.Helper;
 using PELVELIA.Portal.Web.Models;
+using PELVELIA.Portal.Web.Results;
 
 
 namespace PELVELIA.Portal.Web.App.Modules.Articles
@@ -50,20 +52,87 @@ namespace PELVELIA.Portal.Web.App.Modules.Articles
             ArticleModule article = GetModule(sectionId, out section);
             Article article1 = new Article();
             article1.Section = section;
+            LoadSelectionLists(article1);
             return base.PartialView("ArticleEditView", article1);
         }
 
-        public ActionResult SaveOrUpdate(int sectionId)
+        /// <summary>
+        /// Saves the posted article to the section, recording who made and changed it and when,
+        /// and returns to the section's page.
+        /// </summary>
+        [ValidateInput(false)]
+        public ActionResult SaveOrUpdate(int sectionId, int id, int? articleCategoryId)
         {
             Section section = null;
             ArticleModule article = GetModule(sectionId, out section);
 
-            return null;
+            using (ITransaction transaction = NHibernateSession.Current.BeginTransaction())
+            {
+                Article entity = Service.GetById(id, false, true);
+                UpdateModel(entity, new[] { "Title", "Summary", "Content", "ValidFrom", "ValidTill", "Syndicate" });
+                entity.Section = section;
+                entity.ArticleCategory = articleCategoryId.HasValue ? new CommonDao<ArticleCategory>().GetById(articleCategoryId.Value, false) : null;
+
+                PortalUser user = ControllerContext.CurrentUser();
+                entity.ModifiedOn = DateTime.Now;
+                entity.ModifiedByUser = user;
+                if (id < 0)
+                {
+                    entity.CreatedOn = entity.ModifiedOn;
+                    entity.CreatedByUser = user;
+                }
+
+                Service.SaveOrUpdate(entity);
+                transaction.Commit();
+            }
+
+            return RedirectToAction("ShowFriendlyUrl", "PortalEngine", new { language = section.Page.Language,
+                friendlyurl = section.Page.FriendlyURL });
+        }
+
+        /// <summary>
+        /// The section's feed: its syndicated, valid articles, at most the section's
+        /// MaxNumberOfArticles, in its order.
+        /// </summary>
+        public ActionResult Rss(int sectionId)
+        {
+            Section section = null;
+            ArticleModule module = GetModule(sectionId, out section);
+            PortalSite site = section.Page.PortalSite;
+            string link = Url.Action("ShowFriendlyUrl", "PortalEngine", new { language = section.Page.Language,
+                friendlyurl = section.Page.FriendlyURL }, Request.Url.Scheme);
+
+            RssChannel channel = new RssChannel();
+            channel.Title = site.Name + " - " + section.Name;
+            channel.Link = link;
+            channel.Description = site.Description;
+            channel.Language = section.Page.Language;
+            channel.PubDate = DateTime.Now;
+            channel.LastBuildDate = DateTime.Now;
+            channel.Generator = "PELVELIA";
+            channel.Ttl = 60;
+
+            foreach (Article article in Service.GetRssArticles(section, module.MaxNumberOfArticles, module.SortBy, module.SortDirection))
+            {
+                RssItem item = new RssItem();
+                item.Title = article.Title;
+                item.Link = link;
+                item.Description = article.Summary;
+                item.Author = article.CreatedByUser == null ? null : article.CreatedByUser.UserName;
+                item.PubDate = article.ValidFrom;
+                item.Category = article.ArticleCategory == null ? null : article.ArticleCategory.Name;
+                channel.RssItems.Add(item);
+            }
+
+            ViewData.Model = channel;
+            return new RssResult();
         }
 
         private void LoadSelectionLists(Article article)
         {
-            
+            IList<ArticleCategory> categories = new CommonDao<ArticleCategory>().GetAll();
+            ViewData["ArticleCategories"] = new SelectList(categories, "Id", "Name",
+                article.ArticleCategory == null ? null : (object)article.ArticleCategory.Id);
         }
 	}
 

@@ -1,6 +1,5 @@
 using System.Web.Mvc;
 using PELVELIA.Data.NHibernate;
-using PELVELIA.Portal.Components;
 using PELVELIA.Portal.Entities;
 using PELVELIA.Portal.Web.App.Modules.ContactUs.Entities;
 using PELVELIA.Portal.Web.App.Modules.ContactUs.Services;

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using PELVELIA.Core.Data;
-using PELVELIA.Core.Utils;
-using PELVELIA.Portal.Components;
 using PELVELIA.Portal.Entities;
 using PELVELIA.Portal.Web.App.Modules.Articles.Data;
 using PELVELIA.Portal.Web.App.Modules.Articles.Entities;
@@ -64,7 +62,10 @@ namespace PELVELIA.Portal.Web.App.Modules.Articles.Data
         public IList<ArticleCategory> GetArticleCategoriesBySection(Section section)
         {
             string query = "from Article a where a.Section.Id = :sectionId";
-            return null;
+            NHibernate.IQuery q = GetQuery(query);
+            q.SetInt32("sectionId", section.Id);
+
+            return q.List<Article>().Where(a => a.ArticleCategory != null).Select(a => a.ArticleCategory).Distinct().ToList();
         }
 
         /// <summary>

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using PELVELIA.Core.Domain;
 using PELVELIA.Portal.Entities;
 
 namespace PELVELIA.Portal.Web.App.Modules.Articles.Entities

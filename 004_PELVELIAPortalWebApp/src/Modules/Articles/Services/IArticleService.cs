@@ -3,6 +3,7 @@ using System.Web.UI.WebControls;
 
 using PELVELIA.Core;
 using PELVELIA.Core.Attributes;
+using PELVELIA.Core.Data;
 using PELVELIA.Portal.Entities;
 using PELVELIA.Portal.Services;
 using PELVELIA.Portal.Web.App.Modules.Articles.Entities;

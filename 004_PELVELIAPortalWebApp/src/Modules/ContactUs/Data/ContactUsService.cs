@@ -2,8 +2,6 @@ using System.Linq;
 using PELVELIA.Core.Data;
 using PELVELIA.Portal.Entities;
 using PELVELIA.Core;
-using PELVELIA.Core.Domain;
-using PELVELIA.Exceptions;
 using PELVELIA.Portal.Web.App.Modules.ContactUs.Services;
 using PELVELIA.Portal.Web.App.Modules.ContactUs.Entities;
 

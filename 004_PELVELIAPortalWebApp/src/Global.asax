@@ -1,0 +1,1 @@
+<%@ Application Inherits="PELVELIA.Portal.Web.App.Global" Language="C#" %>
