@@ -18,7 +18,7 @@ echo $! >mail.pid
 echo $! >fastcgi.pid
 nginx -p "$root/.run/" -c "$root/scripts/nginx.conf" >nginx.log 2>&1 &
 for i in $(seq 120); do
-  curl -s -o /dev/null http://127.0.0.1:8080/ && break
+  curl -sf -o /dev/null http://127.0.0.1:8080/ && break
   sleep 1
 done
 echo "PELVELIA is served on http://127.0.0.1:8080/ (mails: .run/mail.log)"

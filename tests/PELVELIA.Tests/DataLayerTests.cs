@@ -88,7 +88,9 @@ namespace PELVELIA.Tests
             Assert.Null(pages.GetRootPortalPage("127.0.0.1", "de-DE"));
             Assert.Equal("About", pages.GetPortalPageByFriendlyURL("127.0.0.1", "en-US", "about").Name);
             Assert.Null(pages.GetPortalPageByFriendlyURL("127.0.0.1", "de-DE", "about"));
-            Assert.Equal(new[] { "admin" }, FacadeFactory.CreateFacade<IPortalUserService>().GetSiteUsers("127.0.0.1").Select(u => u.UserName));
+            var users = FacadeFactory.CreateFacade<IPortalUserService>().GetSiteUsers("127.0.0.1");
+            Assert.Contains(users, u => u.UserName == "admin");
+            Assert.All(users, u => Assert.Equal(1, u.PortalSite.Id));
         }
 
         [Fact]

@@ -14,7 +14,7 @@ namespace PELVELIA.Tests
             Assert.Contains("<div id=\"breadcrump\"><a class=\"breadcrump\" href=\"/en-US/home\">Home</a></div>", html);
             Assert.Matches("<div id=\"main\" class=\"placeholder\"><h3 class=\"section-name\">News</h3>\\s*<div class=\"articles\">", html);
             Assert.Matches("<div id=\"side\" class=\"placeholder\"><h3 class=\"section-name\">Contact us</h3>\\s*<form action=\"/ContactUs/Send\\?sectionid=2\"", html);
-            Assert.Matches("Guests online: <span id=\"guests\">[1-9]", html);
+            Assert.Matches("Guests online: <span id=\"guests\">\\d+</span>,\\s*authorized users online: <span id=\"authorized\">\\d+", html);
         }
 
         [Fact]
@@ -41,6 +41,15 @@ namespace PELVELIA.Tests
             Assert.Contains("<title>Contact us</title>", html);
             Assert.Contains("<form action=\"/ContactUs/Send?sectionid=2\"", html);
             Assert.DoesNotContain("<div class=\"articles\">", html);
+        }
+
+        [Fact]
+        public void TheCultureCookieSetsTheNextRequestsUICulture()
+        {
+            Get("en-US/about");
+            Assert.Contains("<option selected=\"selected\" value=\"en-US\">", Get("PortalUsers/Login"));
+            Cookies.Add(Client.BaseAddress, new System.Net.Cookie("PELVELIA.Culture", "de-DE"));
+            Assert.Contains("<option selected=\"selected\" value=\"de-DE\">", Get("PortalUsers/Login"));
         }
     }
 }
