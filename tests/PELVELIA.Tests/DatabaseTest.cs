@@ -39,7 +39,7 @@ namespace PELVELIA.Tests
             return Path.Combine(dir.FullName, "004_PELVELIAPortalWebApp", "src");
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             if (Session.GetCurrentTransaction() != null && Session.GetCurrentTransaction().IsActive)
                 Session.GetCurrentTransaction().Rollback();

@@ -7,9 +7,10 @@ using System.Net.Http;
 namespace PELVELIA.Tests
 {
     /// <summary>
-    /// Talks to the running site (SiteUrl) as a browser does, keeping its cookies.
+    /// Talks to the running site (SiteUrl) as a browser does, keeping its cookies; the database
+    /// session sees what the site stored.
     /// </summary>
-    public abstract class WebTest : IDisposable
+    public abstract class WebTest : DatabaseTest
     {
         protected readonly CookieContainer Cookies = new CookieContainer();
         protected readonly HttpClient Client;
@@ -41,9 +42,10 @@ namespace PELVELIA.Tests
                 "language", "en-US").Content.ReadAsStringAsync().Result;
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             Client.Dispose();
+            base.Dispose();
         }
     }
 }

@@ -110,7 +110,7 @@ CREATE TABLE Section (
 
 CREATE TABLE SectionPermission (
   Id serial PRIMARY KEY,
-  SectionId int NOT NULL REFERENCES Section,
+  SectionId int NOT NULL REFERENCES Section ON DELETE CASCADE,
   RoleId int NOT NULL REFERENCES Role,
   ViewAllowed boolean NOT NULL,
   EditAllowed boolean NOT NULL
@@ -118,7 +118,7 @@ CREATE TABLE SectionPermission (
 
 CREATE TABLE SectionModulePropertyValue (
   Id serial PRIMARY KEY,
-  SectionId int NOT NULL REFERENCES Section,
+  SectionId int NOT NULL REFERENCES Section ON DELETE CASCADE,
   ModulePropertyId int NOT NULL REFERENCES ModuleProperty,
   Value varchar(255)
 );
@@ -132,7 +132,7 @@ CREATE TABLE ArticleCategory (
 
 CREATE TABLE Article (
   Id serial PRIMARY KEY,
-  SectionId int NOT NULL REFERENCES Section,
+  SectionId int NOT NULL REFERENCES Section ON DELETE CASCADE,
   Title varchar(255) NOT NULL,
   Summary text,
   Content text,
@@ -148,7 +148,7 @@ CREATE TABLE Article (
 
 CREATE TABLE Contact (
   Id serial PRIMARY KEY,
-  SectionId int NOT NULL REFERENCES Section,
+  SectionId int NOT NULL REFERENCES Section ON DELETE CASCADE,
   Title varchar(50),
   Name varchar(100),
   EMail varchar(255),
