@@ -31,6 +31,14 @@ namespace PELVELIA.Tests
 
         protected ISession Session { get; private set; }
 
+        /// <summary>
+        /// Commits what the test wrote, for the site to see.
+        /// </summary>
+        protected void Commit()
+        {
+            Session.GetCurrentTransaction().Commit();
+        }
+
         private static string FindWebRoot()
         {
             var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
