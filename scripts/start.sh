@@ -12,7 +12,7 @@ dotnet build "$root/PELVELIA.slnx"
 "$root/scripts/stop.sh"
 mkdir -p "$root/.run/tmp"
 cd "$root/.run"
-python3 -u -m smtpd -n -c DebuggingServer 127.0.0.1:2525 >>mail.log 2>&1 &
+python3 -u -W ignore::DeprecationWarning -m smtpd -n -c DebuggingServer 127.0.0.1:2525 >>mail.log 2>&1 &
 echo $! >mail.pid
 (cd "$web" && exec fastcgi-mono-server4 /socket=tcp:127.0.0.1:9081 /applications=/:"$web") >fastcgi.log 2>&1 &
 echo $! >fastcgi.pid
