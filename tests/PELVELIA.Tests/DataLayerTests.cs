@@ -111,9 +111,9 @@ namespace PELVELIA.Tests
         {
             var section = new SectionService().GetNewSection(3);
             Assert.Equal(3, section.Page.Id);
-            Assert.Equal(new[] { "Registered", "Administrator" }, section.SectionPermissions.Select(p => p.Role.Name));
+            Assert.Equal(new[] { "Administrator:True", "Registered:False" },
+                section.SectionPermissions.Select(p => p.Role.Name + ":" + p.EditAllowed).OrderBy(p => p));
             Assert.All(section.SectionPermissions, p => Assert.Same(section, p.Section));
-            Assert.Equal(new[] { false, true }, section.SectionPermissions.Select(p => p.EditAllowed));
         }
 
         [Fact]
