@@ -20,6 +20,16 @@ namespace PELVELIA.Tests
             return uri.Substring(uri.LastIndexOf('/') + 1);
         }
 
+        /// <summary>
+        /// Deletes through the path and checks that the list came back without the name.
+        /// </summary>
+        private void Delete(string path, string list, string name)
+        {
+            string html = Get(path);
+            Assert.Contains("<h2>" + list + "</h2>", html);
+            Assert.DoesNotContain("<td>" + name + "</td>", html);
+        }
+
         private string CreateUser(string name, bool active, string siteId, string roleId)
         {
             return Save("PortalUsers/SaveOrUpdate/-1", "UserName", name, "Password", "pw", "EMail", name + "@test",
@@ -64,7 +74,7 @@ namespace PELVELIA.Tests
             Save("PortalUsers/SaveOrUpdate/" + id, "UserName", name, "Password", "pw", "Firstname", "Renamed", "IsActive", "true", "portalsiteId", "1");
             Assert.Contains("value=\"Renamed\"", Get("PortalUsers/Edit/" + id));
 
-            Assert.DoesNotContain("<td>" + name + "</td>", Get("PortalUsers/Delete/" + id));
+            Delete("PortalUsers/Delete/" + id, "Users", name);
         }
 
         [Fact]
@@ -87,16 +97,18 @@ namespace PELVELIA.Tests
         public void SitesAreCreatedEditedAndDeleted()
         {
             LogIn("admin", "admin");
+            string templateId = Save("Templates/SaveOrUpdate/-1", "Name", Unique("template"), "Path", "~/Templates/Default/", "controlname", "Default.ascx", "css", "Default.css");
             string name = Unique("site");
             string id = Save("PortalSites/SaveOrUpdate/-1", "Name", name, "Url", Unique("host"), "defaultLanguage", "de-DE",
-                "defaultTemplate", "1", "selectedModules", "2");
+                "defaultTemplate", templateId, "selectedModules", "2");
             string edit = Get("PortalSites/Edit/" + id);
             Assert.Contains("<option selected=\"selected\" value=\"de-DE\">", edit);
+            Assert.Contains("<option selected=\"selected\" value=\"" + templateId + "\">", edit);
             Assert.Contains("value=\"1\"  /> Articles", edit);
             Assert.Contains("value=\"2\" checked=\"checked\" /> ContactUs", edit);
             Assert.Contains("<td>" + name + "</td>", Get("PortalSites/List"));
 
-            Assert.DoesNotContain("<td>" + name + "</td>", Get("PortalSites/Delete/" + id));
+            Delete("PortalSites/Delete/" + id, "Sites", name);
         }
 
         [Fact]
@@ -110,7 +122,7 @@ namespace PELVELIA.Tests
             Assert.Contains("<td>" + name + "</td>", Get("Templates/List"));
             Assert.Contains("<option selected=\"selected\">Default.ascx</option>", Get("Templates/GetTemplateSelect/" + id + "?path=~/Templates/Default/"));
 
-            Assert.DoesNotContain("<td>" + name + "</td>", Get("Templates/Delete/" + id));
+            Delete("Templates/Delete/" + id, "Templates", name);
         }
     }
 }

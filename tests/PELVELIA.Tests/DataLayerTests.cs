@@ -143,10 +143,11 @@ namespace PELVELIA.Tests
 
             Assert.True(pages.GetById(2, false).ViewAllowed(null));
             Assert.False(members.ViewAllowed(null));
-            Assert.False(members.ViewAllowed(editor));
+            Assert.True(members.ViewAllowed(editor));
             Assert.True(members.ViewAllowed(admin));
             Assert.False(notes.ViewAllowed(new System.Security.Principal.GenericIdentity("guest")));
             Assert.True(notes.ViewAllowed(admin));
+            Assert.False(notes.ViewAllowed(editor));
         }
 
         [Fact]

@@ -16,14 +16,15 @@ namespace PELVELIA.Portal.Entities
         public bool EditAllowed { get; set; }
 
         /// <summary>
-        /// True when a permission lets the anonymous role or a role of the identity view; an
-        /// identity that is not a PortalUser counts as anonymous.
+        /// True when a permission lets the anonymous role or a role of the identity view; every
+        /// PortalUser counts as registered, an identity that is not a PortalUser as anonymous.
         /// </summary>
         internal static bool AllowsView(IEnumerable<Permission> permissions, IIdentity identity)
         {
             PortalUser user = identity as PortalUser;
             return permissions.Any(p => p.ViewAllowed &&
-                (p.Role.RoleEnum == Roles.Anonymous || (user != null && user.IsInRole(p.Role))));
+                (p.Role.RoleEnum == Roles.Anonymous ||
+                (user != null && (p.Role.RoleEnum == Roles.Registered || user.IsInRole(p.Role)))));
         }
     }
 }

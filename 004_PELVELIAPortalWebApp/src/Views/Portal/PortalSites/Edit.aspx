@@ -6,6 +6,7 @@
         <p><label>Description<br /><%= Html.TextBoxFor(m => m.Description) %></label></p>
         <p><label>Url (host name)<br /><%= Html.TextBoxFor(m => m.Url) %></label></p>
         <p><label>Default language<br /><%= Html.DropDownList("defaultLanguage", (SelectList)ViewData["Languages"]) %></label></p>
+        <% ViewData["defaultTemplate"] = ((SelectList)ViewData["Templates"]).SelectedValue; %>
         <p><label>Default template<br /><%= Html.DropDownList("defaultTemplate", (SelectList)ViewData["Templates"]) %></label></p>
         <p><label>Webmaster e-mail<br /><%= Html.TextBoxFor(m => m.WebmasterMail) %></label></p>
         <p><label>Meta keywords<br /><%= Html.TextBoxFor(m => m.MetaKeywords) %></label></p>
