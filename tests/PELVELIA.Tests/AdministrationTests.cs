@@ -36,6 +36,12 @@ namespace PELVELIA.Tests
                 "IsActive", active ? "true" : "false", "portalsiteId", siteId, "selectedRoles", roleId);
         }
 
+        private string CreateTemplate(string name)
+        {
+            return Save("Templates/SaveOrUpdate/-1", "Name", name, "Path", "~/Templates/Default/",
+                "controlname", "Default.ascx", "css", "Default.css");
+        }
+
         [Fact]
         public void LoginLeadsToThePagesAndLogoutBackHome()
         {
@@ -97,7 +103,7 @@ namespace PELVELIA.Tests
         public void SitesAreCreatedEditedAndDeleted()
         {
             LogIn("admin", "admin");
-            string templateId = Save("Templates/SaveOrUpdate/-1", "Name", Unique("template"), "Path", "~/Templates/Default/", "controlname", "Default.ascx", "css", "Default.css");
+            string templateId = CreateTemplate(Unique("template"));
             string name = Unique("site");
             string id = Save("PortalSites/SaveOrUpdate/-1", "Name", name, "Url", Unique("host"), "defaultLanguage", "de-DE",
                 "defaultTemplate", templateId, "selectedModules", "2");
@@ -118,7 +124,7 @@ namespace PELVELIA.Tests
             Assert.Contains("<option selected=\"selected\">Default.css</option>", Get("Templates/GetTemplateSelect/1?path=~/Templates/Default/"));
 
             string name = Unique("template");
-            string id = Save("Templates/SaveOrUpdate/-1", "Name", name, "Path", "~/Templates/Default/", "controlname", "Default.ascx", "css", "Default.css");
+            string id = CreateTemplate(name);
             Assert.Contains("<td>" + name + "</td>", Get("Templates/List"));
             Assert.Contains("<option selected=\"selected\">Default.ascx</option>", Get("Templates/GetTemplateSelect/" + id + "?path=~/Templates/Default/"));
 
