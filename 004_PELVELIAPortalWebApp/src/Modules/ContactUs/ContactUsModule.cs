@@ -39,8 +39,10 @@ namespace PELVELIA.Portal.Web.App.Modules.ContactUs
                 try
                 {
                     // The host comes from the SMTPServer app setting.
-                    SmtpClient smtpClient = new SmtpClient(ConfigurationManager.AppSettings["SMTPServer"]);
-                    smtpClient.Send(oMail);
+                    using (SmtpClient smtpClient = new SmtpClient(ConfigurationManager.AppSettings["SMTPServer"]))
+                    {
+                        smtpClient.Send(oMail);
+                    }
                 }
                 catch (Exception ex)
                 {
