@@ -14,8 +14,9 @@ namespace PELVELIA.Portal.Web
 {
 	public class PortalApplication : HttpApplication
 	{
-		private Dictionary<string, DateTime> _guests;
-		private Dictionary<string, DateTime> _authorizedUsers;
+		// shared by every instance of the application's pool, so the counts are the site's
+		private static readonly Dictionary<string, DateTime> _guests = new Dictionary<string, DateTime>();
+		private static readonly Dictionary<string, DateTime> _authorizedUsers = new Dictionary<string, DateTime>();
 
 		static PortalApplication()
 		{
@@ -30,30 +31,40 @@ namespace PELVELIA.Portal.Web
 			AuthorizeRequest +=
 			new EventHandler(PortalApplication_AuthorizeRequest);
 			BeginRequest += new EventHandler(PortalApplication_BeginRequest);
-			_guests = new Dictionary<string, DateTime>();
-			_authorizedUsers = new Dictionary<string, DateTime>();
 		}
 
 		private void PortalApplication_BeginRequest(object sender, EventArgs e)
 		{
 			var cultureCookie = Context.Request.Cookies["PELVELIA.Culture"];
 			if (cultureCookie != null)
-				Thread.CurrentThread.CurrentUICulture = new CultureInfo(cultureCookie.Value);
-
-			DeleteExpired(_authorizedUsers);
-			DeleteExpired(_guests);
-
-			var address = Context.Request.UserHostAddress;
-			if (_authorizedUsers.ContainsKey(address))
 			{
-				if (_guests.ContainsKey(address))
-					_guests.Remove(address);
-				return;
+				// a cookie with no known culture leaves the request's culture as it is
+				try
+				{
+					Thread.CurrentThread.CurrentUICulture = new CultureInfo(cultureCookie.Value);
+				}
+				catch (CultureNotFoundException)
+				{
+				}
 			}
-			if (!_guests.ContainsKey(address))
-				_guests.Add(address, DateTime.Now);
-			else
-				_guests[address] = DateTime.Now;
+
+			lock (_guests)
+			{
+				DeleteExpired(_authorizedUsers);
+				DeleteExpired(_guests);
+
+				var address = Context.Request.UserHostAddress;
+				if (_authorizedUsers.ContainsKey(address))
+				{
+					if (_guests.ContainsKey(address))
+						_guests.Remove(address);
+					return;
+				}
+				if (!_guests.ContainsKey(address))
+					_guests.Add(address, DateTime.Now);
+				else
+					_guests[address] = DateTime.Now;
+			}
 		}
 
 		private void DeleteExpired(Dictionary<string, DateTime> dictionary)
@@ -74,11 +85,14 @@ namespace PELVELIA.Portal.Web
 			if (user == null)
 				return;
 
-			var address = Context.Request.UserHostAddress;
-			if(!_authorizedUsers.ContainsKey(address))
-				_authorizedUsers.Add(address, DateTime.Now);
-			else
-				_authorizedUsers[address] = DateTime.Now;
+			lock (_guests)
+			{
+				var address = Context.Request.UserHostAddress;
+				if(!_authorizedUsers.ContainsKey(address))
+					_authorizedUsers.Add(address, DateTime.Now);
+				else
+					_authorizedUsers[address] = DateTime.Now;
+			}
 		}
 		public int GuestsOnline
 		{

@@ -1,4 +1,5 @@
 using System;
+using PELVELIA.Portal.Entities;
 using Xunit;
 
 namespace PELVELIA.Tests
@@ -89,7 +90,8 @@ namespace PELVELIA.Tests
             LogIn("admin", "admin");
             string siteId = Save("PortalSites/SaveOrUpdate/-1", "Name", Unique("site"), "Url", Unique("host"), "defaultLanguage", "en-US", "defaultTemplate", "1");
             string stranger = Unique("stranger"), siteAdmin = Unique("siteadmin");
-            CreateUser(stranger, true, siteId, "3");
+            string strangerId = CreateUser(stranger, true, siteId, "3");
+            string bossId = CreateUser(Unique("boss"), true, "1", "5");
             CreateUser(siteAdmin, true, "1", "4");
 
             Get("PortalUsers/Logout");
@@ -97,6 +99,16 @@ namespace PELVELIA.Tests
             string users = Get("PortalUsers/List");
             Assert.Contains("<td>admin</td>", users);
             Assert.DoesNotContain(stranger, users);
+
+            // neither another site nor the Administrator role can be given, nor another site's user or an administrator deleted
+            string madeId = CreateUser(Unique("made"), true, siteId, "5");
+            Get("PortalUsers/Delete/" + strangerId);
+            Get("PortalUsers/Delete/" + bossId);
+            Session.Clear();
+            var made = Session.Get<PortalUser>(int.Parse(madeId));
+            Assert.Equal(new object[] { 1, 0 }, new object[] { made.PortalSite.Id, made.Roles.Count });
+            Assert.NotNull(Session.Get<PortalUser>(int.Parse(strangerId)));
+            Assert.NotNull(Session.Get<PortalUser>(int.Parse(bossId)));
         }
 
         [Fact]

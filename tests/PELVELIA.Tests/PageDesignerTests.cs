@@ -30,6 +30,20 @@ namespace PELVELIA.Tests
             Assert.Matches("<div id=\"side\" class=\"placeholder\"><div class=\"widget\" data-sectionid=\"2\" data-moduletypeid=\"2\">\\s*<b>Contact us</b>", html);
             Assert.Contains("<select id=\"moduleproperties_SortDirection__Value\" name=\"moduleproperties[SortDirection].Value\"><option>Ascending</option>",
                 Get("PortalPageDesigner/GetModuleProperties?moduleTypeId=1"));
+
+            // an enum whose values are not 0, 1, 2, ... lists every name
+            Session.CreateSQLQuery("INSERT INTO ModuleProperty (ModuleTypeId, Name, DataType, IsRequired) VALUES (:type, :name, :dataType, :required)")
+                .SetInt32("type", 1).SetString("name", "Attributes").SetString("dataType", "System.IO.FileAttributes").SetBoolean("required", false).ExecuteUpdate();
+            Commit();
+            try
+            {
+                Assert.Matches("<option>ReadOnly</option>\\s*<option>Hidden</option>\\s*<option>System</option>\\s*<option>Directory</option>",
+                    Get("PortalPageDesigner/GetModuleProperties?moduleTypeId=1"));
+            }
+            finally
+            {
+                Session.CreateSQLQuery("DELETE FROM ModuleProperty WHERE Name = :name").SetString("name", "Attributes").ExecuteUpdate();
+            }
         }
 
         [Fact]

@@ -45,6 +45,8 @@ namespace PELVELIA.Portal.Web.Controllers
             IPortalSiteService portalSiteService = FacadeFactory.CreateFacade<IPortalSiteService>();
 
             PortalUser portalUser = Service.GetById(id, false);
+            if (!MayManage(portalUser))
+                return new HttpUnauthorizedResult();
 
             if (this.User.IsInRole(Roles.Administrator.ToString()))
                 ViewData["PortalSites"] = new SelectList(portalSiteService.GetAll(), "Id", "Name", portalUser.PortalSite.Id);
@@ -63,13 +65,17 @@ namespace PELVELIA.Portal.Web.Controllers
                 IPortalSiteService portalsiteService = FacadeFactory.CreateFacade<IPortalSiteService>();
 
                 PortalUser user = Service.GetById(id, false, true);
+                if (user.Id >= 0 && !MayManage(user))
+                    return new HttpUnauthorizedResult();
+
                 user.UserName = username;
                 user.Password = password;
                 user.Firstname = firstname;
                 user.Lastname = lastname;
                 user.EMail = email;
                 user.IsActive = isactive;
-                user.PortalSite = portalsiteId.HasValue ? portalsiteService.GetById(portalsiteId.Value, false) : currentUser.PortalSite;
+                // only admin can put a user into another site
+                user.PortalSite = portalsiteId.HasValue && this.User.IsInRole(Roles.Administrator.ToString()) ? portalsiteService.GetById(portalsiteId.Value, false) : currentUser.PortalSite;
                 
                 user.Roles.Clear();
 
@@ -78,6 +84,11 @@ namespace PELVELIA.Portal.Web.Controllers
                     foreach (int roleId in selectedRoles)
                     {
                         Role role = _roleDao.GetById(roleId, false);
+                        // only admin can manage admin
+                        if (role.RoleEnum == Roles.Administrator &&
+                            !this.User.IsInRole(Roles.Administrator.ToString()))
+                            continue;
+
                         user.Roles.Add(role);
                     }
                 }
@@ -105,6 +116,9 @@ namespace PELVELIA.Portal.Web.Controllers
             using (ITransaction transaction = NHibernateSession.Current.BeginTransaction())
             {
                 PortalUser user = Service.GetById(id, false);
+                if (!MayManage(user))
+                    return new HttpUnauthorizedResult();
+
                 Service.Delete(user);
                 transaction.Commit();
                 return RedirectToAction("List");
@@ -131,15 +145,15 @@ namespace PELVELIA.Portal.Web.Controllers
 
                 if (isAuthenticated)
                 {
+                    HttpCookie languageCookie = new HttpCookie("PELVELIA.Culture", language);
+                    Response.Cookies.Add(languageCookie);
+
                     if (!string.IsNullOrEmpty(returnUrl))
                     {
                         redirectUrl = returnUrl;
                     }
                     else
                     {
-                        HttpCookie languageCookie = new HttpCookie("PELVELIA.Culture", language);
-                        Response.Cookies.Add(languageCookie);
-
                         redirectUrl = Url.Action("Index", "PortalPages");
                     }
                 }
@@ -160,6 +174,16 @@ namespace PELVELIA.Portal.Web.Controllers
         {
             HttpModules.AuthenticationModule.Logout();
             return RedirectToAction("ShowFriendlyUrl", "PortalEngine");
+        }
+
+        /// <summary>
+        /// Admin manages every user, a site administrator only the users of its own site who are not admins.
+        /// </summary>
+        private bool MayManage(PortalUser user)
+        {
+            return this.User.IsInRole(Roles.Administrator.ToString()) ||
+                (user.PortalSite != null && user.PortalSite.Id == ControllerContext.CurrentUser().PortalSite.Id &&
+                 !user.IsInRole(Roles.Administrator));
         }
 
         private void LoadSelectionLists(PortalUser portalUser)

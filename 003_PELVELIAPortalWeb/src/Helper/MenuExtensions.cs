@@ -93,7 +93,7 @@ namespace PELVELIA.Portal.Web.Helper
             {
                 pages.Add(page);
                 foreach (PortalPage p in page.ChildPages
-                    .Where(x => x.ShowInNavigation && x.ViewAllowed(user)))
+                    .Where(x => x.ShowInNavigation && x.ViewAllowed(user) && x.Language == page.Language))
                     pages.Add(p);
             }
             return String.Format(
@@ -195,7 +195,7 @@ namespace PELVELIA.Portal.Web.Helper
 
                 if (renderChildren)
                 {
-                    IEnumerable<PortalPage> children = page.ChildPages.Where(x => x.ShowInNavigation && x.ViewAllowed(user));
+                    IEnumerable<PortalPage> children = page.ChildPages.Where(x => x.ShowInNavigation && x.ViewAllowed(user) && x.Language == page.Language);
                     // Leaves out the nested <ul> when no child is visible, so no empty list is
                     // rendered.
                     if (children != null && children.Count() > 0)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Globalization;
 using System.Linq;
 using System.Text;
@@ -20,7 +21,9 @@ namespace PELVELIA.Portal.Web.Helper
 	{
         public static string GetPortalLanguage(this HtmlHelper htmlHelper)
         {
-            return htmlHelper.ViewContext.HttpContext.Request.Cookies["PELVELIA.Culture"].Value;
+            // a first visit has no cookie yet: the portal's default language
+            HttpCookie cultureCookie = htmlHelper.ViewContext.HttpContext.Request.Cookies["PELVELIA.Culture"];
+            return cultureCookie != null ? cultureCookie.Value : ConfigurationManager.AppSettings["DefaultLanguage"];
         }
         
         public static string GetShortPortalLanguage(this HtmlHelper htmlHelper)
@@ -181,7 +184,7 @@ namespace PELVELIA.Portal.Web.Helper
 			var rd = helper.ViewContext.RouteData;
 			var myRouteData = new RouteData(rd.Route, rd.RouteHandler);
 			myRouteData.Values["controller"] = controller;
-			myRouteData.Values["action"] = controller;
+			myRouteData.Values["action"] = "Index";
 			var rc = new RequestContext(helper.ViewContext.HttpContext, myRouteData);
 			var cc = new ControllerContext(rc, controllerInstance);
 			controllerInstance.ControllerContext = cc;
@@ -241,11 +244,11 @@ namespace PELVELIA.Portal.Web.Helper
 				IList<string> items = new List<string>();
 				for (var i = 0; i < Enum.GetValues(t).Length; i++)
 				{
-					var enumName = Enum.GetName(t, i);
+					var enumName = Enum.GetNames(t)[i];
 					items.Add(enumName);
 				}
 				var selectList = new SelectList(items, value);
-				render += htmlHelper.DropDownList(name, selectList);
+				render += htmlHelper.DropDownList(name, selectList, htmlAttributes);
 			}
 
 			return render;

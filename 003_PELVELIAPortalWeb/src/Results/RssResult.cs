@@ -53,6 +53,7 @@ namespace PELVELIA.Portal.Web.Results
             // These close channel and then rss, matching the two start elements above.
             writer.WriteEndElement();
             writer.WriteEndElement();
+            context.HttpContext.Response.ContentType = "application/rss+xml";
             context.HttpContext.Response.Write(sw.ToString());
             writer.Close();
         }
