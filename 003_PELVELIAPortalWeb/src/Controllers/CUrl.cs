@@ -20,7 +20,7 @@ namespace PELVELIA.Portal.Web.Controllers
             routeValues.Add("controller", controller);
             routeValues.Add("action", action);
             // Get the virtual path belonging to the specified controller and action
-            return System.Web.Routing.RouteTable.Routes.GetVirtualPath(((ControllerBase)c).ControllerContext.RequestContext, routeValues).VirtualPath;
+            return System.Web.Routing.RouteTable.Routes.GetVirtualPath(c.ControllerContext.RequestContext, routeValues).VirtualPath;
         }
 
        
