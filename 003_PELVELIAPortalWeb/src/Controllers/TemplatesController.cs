@@ -18,16 +18,15 @@ namespace PELVELIA.Portal.Web.Controllers
     {
         public ActionResult List()
         {
-            IList<Template> templates;
-            templates = Service.GetAll();
+            IList<Template> templates = Service.GetAll();
             
             return View(templates);
         }
 
         public ActionResult Edit(int id)
         {            
-            Template page = Service.GetById(id, false);
-            return View(page);
+            Template template = Service.GetById(id, false);
+            return View(template);
         }
 
         public ActionResult SaveOrUpdate(int id, string name, string description, string path, string controlname, string css)
