@@ -32,8 +32,8 @@ namespace PELVELIA.Portal.Web.Helper
             string hostUrl = UrlHelper.GetHostUrl();
             TemplatedViewData viewData = (TemplatedViewData)htmlHelper.ViewData.Model;
             string language = viewData.CurrentPage.Language;
-            IPortalSiteService portalSiteServees = FacadeFactory.CreateFacade<IPortalSiteService>();
-            var portalSite = portalSiteServees.GetPortalSiteByUrl(hostUrl);
+            IPortalSiteService portalSiteService = FacadeFactory.CreateFacade<IPortalSiteService>();
+            var portalSite = portalSiteService.GetPortalSiteByUrl(hostUrl);
             var user = htmlHelper.ViewContext.CurrentUser();
             var pages = portalSite.PortalPages
                 .Where(x => x.ShowInNavigation && x.Parent == null && x.ViewAllowed(user) && x.Language == language);
@@ -41,7 +41,7 @@ namespace PELVELIA.Portal.Web.Helper
                 JQUERY_SLIDE_MENU,
                 GetSubMenuItems(pages, htmlHelper, true), //submenu items.
                 GetAdminMenuItem(htmlHelper)
-                ); ;
+                );
         }
 
 
