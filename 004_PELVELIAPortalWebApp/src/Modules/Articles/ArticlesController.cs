@@ -49,11 +49,11 @@ namespace PELVELIA.Portal.Web.App.Modules.Articles
         {
             Section section = null;
             // The module returned here is not used; the call is made to obtain the section.
-            ArticleModule article = GetModule(sectionId, out section);
-            Article article1 = new Article();
-            article1.Section = section;
-            LoadSelectionLists(article1);
-            return base.PartialView("ArticleEditView", article1);
+            ArticleModule module = GetModule(sectionId, out section);
+            Article article = new Article();
+            article.Section = section;
+            LoadSelectionLists(article);
+            return base.PartialView("ArticleEditView", article);
         }
 
         /// <summary>
@@ -64,7 +64,7 @@ namespace PELVELIA.Portal.Web.App.Modules.Articles
         public ActionResult SaveOrUpdate(int sectionId, int id, int? articleCategoryId)
         {
             Section section = null;
-            ArticleModule article = GetModule(sectionId, out section);
+            ArticleModule module = GetModule(sectionId, out section);
 
             using (ITransaction transaction = NHibernateSession.Current.BeginTransaction())
             {
