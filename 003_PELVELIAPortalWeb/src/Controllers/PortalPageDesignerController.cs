@@ -23,7 +23,7 @@ namespace PELVELIA.Portal.Web.Controllers
         {
             IPortalPageService portalPageService = FacadeFactory.CreateFacade<IPortalPageService>();
             PortalPage page = portalPageService.GetById(id, false);
-            string phhs = string.Empty;
+            string placeholderSelectors = string.Empty;
 
             string path = VirtualPathUtility.Combine(page.Template.Path, page.Template.ControlName);
             path = Server.MapPath(path);
@@ -33,13 +33,13 @@ namespace PELVELIA.Portal.Web.Controllers
             IList<string> placeholders = portalPageService.GetTemplatePlaceholders(path);
             placeholders.ForEach(ph =>
             {
-                if (!string.IsNullOrEmpty(phhs)) phhs += ", ";
+                if (!string.IsNullOrEmpty(placeholderSelectors)) placeholderSelectors += ", ";
 
-                phhs += string.Format("'#{0}'", ph);
+                placeholderSelectors += string.Format("'#{0}'", ph);
             });
 
             DesignPageViewData designPageViewData =
-                new DesignPageViewData(page, phhs, placeholders[0]);
+                new DesignPageViewData(page, placeholderSelectors, placeholders[0]);
 
             designPageViewData.Initialize();
 
