@@ -9,7 +9,7 @@ namespace PELVELIA.Core.Data
 {
   public class CommonDao<T> : IDao<T>
   {
-    Type persitentType = typeof(T);
+    Type persistentType = typeof(T);
 
     private ISession NHibernateSession
     {
@@ -27,13 +27,13 @@ namespace PELVELIA.Core.Data
       if (shouldLock)
       {
         // Upgrade asks the database for a row lock held until the transaction ends.
-        entity = (T)NHibernateSession.Load(persitentType, id, LockMode.Upgrade);
+        entity = (T)NHibernateSession.Load(persistentType, id, LockMode.Upgrade);
       }
       else
       {
         // Load may hand back a proxy, so a missing row can surface only when the entity is first
         // used.
-        entity = (T)NHibernateSession.Load(persitentType, id);
+        entity = (T)NHibernateSession.Load(persistentType, id);
       }
 
       return entity;
@@ -44,11 +44,11 @@ namespace PELVELIA.Core.Data
       T entity;
       if (shouldLock)
       {
-        entity = (T)NHibernateSession.Load(persitentType, id, LockMode.Upgrade);
+        entity = (T)NHibernateSession.Load(persistentType, id, LockMode.Upgrade);
       }
       else
       {
-        entity = (T)NHibernateSession.Load(persitentType, id);
+        entity = (T)NHibernateSession.Load(persistentType, id);
       }
 
       return entity;
@@ -61,7 +61,7 @@ namespace PELVELIA.Core.Data
 
     public List<T> GetByCriteria(params ICriterion[] criterion)
     {
-      var crit = NHibernateSession.CreateCriteria(persitentType);
+      var crit = NHibernateSession.CreateCriteria(persistentType);
       foreach (ICriterion criteria in criterion)
       {
         crit.Add(criteria);
@@ -72,7 +72,7 @@ namespace PELVELIA.Core.Data
 
     public List<T> GetByExample(T exampleInstance, params string[] propertiesToExclude)
     {
-      var crit = NHibernateSession.CreateCriteria(persitentType);
+      var crit = NHibernateSession.CreateCriteria(persistentType);
       var example = Example.Create(exampleInstance);
       // Each listed property is left out of the match along with the ones Example ignores by
       // default.
@@ -102,7 +102,7 @@ namespace PELVELIA.Core.Data
     {
       ISQLQuery sqlQuery = NHibernateSession.CreateSQLQuery(query);
       // Maps the result columns onto T, so the SQL must select every column T's mapping needs.
-      sqlQuery.AddEntity(persitentType);
+      sqlQuery.AddEntity(persistentType);
 
       if (parameters != null)
       {
@@ -119,7 +119,7 @@ namespace PELVELIA.Core.Data
     public T GetUniqueBySQLQuery(string query, Dictionary<string, object> parameters)
     {
       ISQLQuery sqlQuery = NHibernateSession.CreateSQLQuery(query);
-      sqlQuery.AddEntity(persitentType);
+      sqlQuery.AddEntity(persistentType);
 
       if (parameters != null)
       {
