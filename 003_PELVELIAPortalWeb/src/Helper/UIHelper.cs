@@ -128,11 +128,11 @@ namespace PELVELIA.Portal.Web.Helper
 			}
 		}
 
-		public static string FckTextBox(this HtmlHelper u, string name, string value)
+		public static string FckTextBox(this HtmlHelper htmlHelper, string name, string value)
 		{
 			if (value == null)
 			{
-				value = Convert.ToString(u.ViewDataContainer.ViewData[name], CultureInfo.InvariantCulture);
+				value = Convert.ToString(htmlHelper.ViewDataContainer.ViewData[name], CultureInfo.InvariantCulture);
 			}
 			return String.Format(@"<textarea name=""{0}"" id=""{0}"" rows=""50"" cols=""80"" style=""width:100%; height: 600px"">{1}</textarea>
                 <script type=""text/javascript"">
@@ -190,8 +190,8 @@ namespace PELVELIA.Portal.Web.Helper
 			controllerInstance.ControllerContext = cc;
 
 
-			var indexMehod = controllerInstance.GetType().GetMethod("Index");
-			var result = (PartialViewResult) indexMehod.Invoke(controllerInstance, new object[] { viewname, sectionid });
+			var indexMethod = controllerInstance.GetType().GetMethod("Index");
+			var result = (PartialViewResult) indexMethod.Invoke(controllerInstance, new object[] { viewname, sectionid });
 
 			result.ExecuteResult(controllerInstance.ControllerContext);
 
